@@ -178,7 +178,7 @@ namespace EllaRen.SeriPort
                     res.Message = "BaudRate Set Edilemedi.";
                     return res;
                 }
-                MyFtdiResult = MyFtdi.SetTimeouts((uint)SeriPortConstants.SerialPortTimeOut, (uint)SeriPortConstants.SerialPortTimeOut);
+                MyFtdiResult = MyFtdi.SetTimeouts((uint)SeriPortConstants.FtdiTimeOut, (uint)SeriPortConstants.FtdiTimeOut);
                 if (MyFtdiResult.FtStatus != FTDI.FT_STATUS.FT_OK)
                 {
                     res.Message = "FTDI Timeouts Değiştirilemedi.";
@@ -460,7 +460,7 @@ namespace EllaRen.SeriPort
         /// 0x15, which is "15", and a sum of 0x1F3 gives "F3". An empty string gives "00", and an
         /// odd length throws.
         /// </summary>
-        private static string ChecksumYazdir(string chk)
+        internal static string ChecksumYazdir(string chk)
         {
             var length = chk.Length;
             var sayici = 0;

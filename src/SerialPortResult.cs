@@ -1,5 +1,3 @@
-using EllaRen.Core.Model;
-
 namespace EllaRen.SeriPort
 {
     public class SerialPortResult

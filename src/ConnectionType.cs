@@ -1,0 +1,9 @@
+namespace EllaRen.SeriPort
+{
+    public enum ConnectionType
+    {
+        UnKnow,
+        Com,
+        NotCom
+    }
+}

@@ -1,0 +1,10 @@
+namespace EllaRen.Core.Enums
+{
+    public enum Texas4DTypes : byte
+    {
+    }
+
+    public enum TexasModes : byte
+    {
+    }
+}

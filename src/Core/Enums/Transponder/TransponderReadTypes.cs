@@ -1,0 +1,37 @@
+namespace EllaRen.Core.Enums.Transponder
+{
+    public enum TransponderReadTypes : byte
+    {
+        ReadNoData,
+        TiriSingleAttempt,
+        TiriRegular,
+        Tiri2048Retry,
+        TiriArka,
+        Tiri4CAttempts,
+        TiriTpxOcak,
+        TiriTpxOcakSinifUc,
+        Tiri40Bit,
+        Tiri4C,
+        Tiri4D,
+        TPXOcakNoOcak,
+        TPXOcakSinifSifirIki,
+        TPXOcakSinifUc,
+        PriusReadIndex0,
+        PriusReadIndex3,
+        PriusReadIndex8,
+        S6252,
+        S6253,
+        S6354,
+        S6355,
+        S6804,
+        S6805,
+        XeroxSOOcak,
+        XeroxSTOOcak,
+        SOOokSto,
+        SOOokNoSto,
+        XeroxS0O1,
+        XeroxS7T1,
+        XeroxS7TO,
+        Hitag1000G
+    }
+}

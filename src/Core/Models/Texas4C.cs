@@ -1,0 +1,6 @@
+namespace EllaRen.Core.Models
+{
+    public class Texas4C : Transponder
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace EllaRen.SeriPort
+{
+    public enum MainBoardModule : byte
+    {
+        Transponder
+    }
+}

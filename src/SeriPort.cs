@@ -161,6 +161,11 @@ namespace EllaRen.SeriPort
                 if (!MyFtdi.IsOpen)
                 {
                     MyFtdiResult = MyFtdi.OpenBySerialNumber(SeriPortConstants.FtdiSerialNumber);
+                    if (MyFtdiResult.FtStatus != FTDI.FT_STATUS.FT_OK)
+                    {
+                        res.Message = "FTDI Port Açılamadı.";
+                        return res;
+                    }
                     res.IsSuccess = true;
                     res.Message = "FTDI Port Başarıtyla Açıldı.";
                 }
@@ -175,12 +180,14 @@ namespace EllaRen.SeriPort
                 MyFtdiResult = MyFtdi.SetBaudRate((uint)SeriPortConstants.BaudRate);
                 if (MyFtdiResult.FtStatus != FTDI.FT_STATUS.FT_OK)
                 {
+                    res.IsSuccess = false;
                     res.Message = "BaudRate Set Edilemedi.";
                     return res;
                 }
                 MyFtdiResult = MyFtdi.SetTimeouts((uint)SeriPortConstants.FtdiTimeOut, (uint)SeriPortConstants.FtdiTimeOut);
                 if (MyFtdiResult.FtStatus != FTDI.FT_STATUS.FT_OK)
                 {
+                    res.IsSuccess = false;
                     res.Message = "FTDI Timeouts Değiştirilemedi.";
                     return res;
                 }
@@ -254,7 +261,12 @@ namespace EllaRen.SeriPort
                 }
                 // The string length is used as the byte count, so data is expected to be
                 // single-byte characters.
-                MyFtdi.Write(data, data.Length, ref numberOfBytesWritten);
+                MyFtdiResult = MyFtdi.Write(data, data.Length, ref numberOfBytesWritten);
+                if (MyFtdiResult.FtStatus != FTDI.FT_STATUS.FT_OK || numberOfBytesWritten != data.Length)
+                {
+                    res.Message = "FTDI Port Yaz Başarısız, Data :" + data;
+                    return res;
+                }
                 res.IsSuccess = true;
                 res.Message = "FTDI Port Yaz Başarılı, Data :" + data;
             }

@@ -108,15 +108,14 @@ namespace EllaRen.SeriPort.Modules
 
 
 
-            // This drops the first 7 characters and the last 1. A 41-character reply leaves 33
-            // characters.
-            var oran = oku.Data.Substring(7, oku.Data.Length - 8);
-
             #region Oran hesapla
 
             // Only 41-character replies are accepted.
             if (oku.Data.Length == 41)
             {
+                // This drops the first 7 characters and the last 1. A 41-character reply leaves 33
+                // characters.
+                var oran = oku.Data.Substring(7, oku.Data.Length - 8);
                 // Two hex-digit offsets (oran[0] and oran[2], each times 2) pick two character
                 // pairs, then Data[8] and Data[10] are added. The largest digit, F, gives offset
                 // 30, so characters 30 and 31 still fall inside the 33.

@@ -70,6 +70,22 @@ namespace EllaRen.SeriPort.Tests
         }
 
         [Fact]
+        public void KisaA501Cevabi_IdVeBellekOkumasiBasarisiz()
+        {
+            Degiskenlerr.HitagTip = "Hitag2EE";
+            Cevapla("p0701A501AABB", "p0701A501AABB");
+
+            var id = DetayliOkumaYazmaHitag3.Hitag3IdeOku();
+            Assert.False(id.IsSuccess);
+            Assert.Equal("1", Degiskenlerr.HataliGeldi);
+
+            var bellek = DetayliOkumaYazmaHitag3.TransponderMemory();
+            Assert.False(bellek.IsSuccess);
+            Assert.Equal("1", Degiskenlerr.HataliGeldi);
+            Assert.Equal("Transponder Okuma Başarısız", bellek.Message);
+        }
+
+        [Fact]
         public void TransponderMemory_HitagProModBlogunuSaklar()
         {
             const string bellek = "0123456789ABCDEF0123456789ABCDEF0123456789ABCDEF0123456789ABCDEF";

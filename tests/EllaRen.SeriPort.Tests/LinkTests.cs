@@ -26,6 +26,21 @@ namespace EllaRen.SeriPort.Tests
             Assert.True(SeriPortConstants.Port.SeriPortKapat().IsSuccess);
         }
 
+        [Fact]
+        public void KartCikarilinca_FtdiAcilamazVeYazBasarisiz()
+        {
+            Assert.True(SeriPortConstants.SeriPortYaz("p070101").IsSuccess);
+            SeriPort.MyFtdi = new FTDI();
+            FTDI.BagliCihazlar.Clear();
+
+            var yaz = SeriPortConstants.SeriPortYaz("p070101");
+            var ac = SeriPortConstants.Port.FtdiPortAc();
+
+            Assert.False(yaz.IsSuccess);
+            Assert.False(ac.IsSuccess);
+            Assert.Equal("FTDI Port Açılamadı.", ac.Message);
+        }
+
         [Theory]
         [InlineData(new uint[] { 0x04036001, 0x04037B70 }, ConnectionType.NotCom)]
         [InlineData(new uint[] { 0x04036001 }, ConnectionType.Com)]

@@ -39,6 +39,7 @@ namespace EllaRen.SeriPort.Tests
         [Theory]
         [InlineData(2, "p0701DD0102E8", "p0701DD0102E8")]
         [InlineData(1, "p0701DD0102")]
+        [InlineData(1, "p0701DD")]
         public void RandomCek_RandomsuzVeyaKisaCevaptaBasarisiz(int gonderim, params string[] cevaplar)
         {
             Cevapla(cevaplar);

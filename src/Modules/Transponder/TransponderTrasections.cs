@@ -29,11 +29,10 @@ namespace EllaRen.SeriPort.Modules.Transponder
             }
 
             SerialPortResult<string> replyData = SeriPortConstants.SeriPortOku();
-            if (replyData.IsSuccess)
+            if (replyData.IsSuccess && replyData.Data.Length >= 8)
             {
-                // Characters 4 to 7 of the reply hold the status code, so a reply shorter than 8
-                // characters throws here. A code other than A500, A501 or A502 leaves IsSuccess
-                // false and the message unchanged.
+                // Characters 4 to 7 of the reply hold the status code. A code other than A500, A501
+                // or A502 leaves IsSuccess false and the message unchanged.
                 switch (replyData.Data.Substring(4, 4))
                 {
                     case "A501":
@@ -73,7 +72,7 @@ namespace EllaRen.SeriPort.Modules.Transponder
                 retVal.Message = "Transponder Oku Komutu Yazılamadı";
             }
             SerialPortResult<string> replyData = SeriPortConstants.SeriPortOku();
-            if (replyData.IsSuccess)
+            if (replyData.IsSuccess && replyData.Data.Length >= 8)
             {
                 switch (replyData.Data.Substring(4, 4))
                 {

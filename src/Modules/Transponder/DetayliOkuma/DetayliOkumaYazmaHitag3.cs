@@ -849,7 +849,8 @@ namespace EllaRen.SeriPort.Modules.Transponder.DetayliOkuma
                 catch
                 {
                 }
-                serialResult.IsSuccess = true;
+                serialResult.IsSuccess = false;
+                Degiskenlerr.HataliGeldi = "1";
                 serialResult.Message = err.Message;
                 // The user always sees the generic failure text here. The exception text survives
                 // only in basarisiz_sonuc.
@@ -928,15 +929,12 @@ namespace EllaRen.SeriPort.Modules.Transponder.DetayliOkuma
                                     {
                                         Degiskenlerr.pro_transponder_mode = serialData2.Data.Substring(72, 40);
                                     }
-                                    // Index 89 is counted on the stripped reply and does not move
-                                    // with the PLUS offset. On a non-PLUS device it is position 17
-                                    // of the mode block taken at 72 (89 - 72 = 17). On a PLUS
-                                    // device it is position 15 of the block taken at 74 (89 - 74 =
-                                    // 15). A "0" there marks the result with
-                                    // transponder_memory_ondokuz_geldi and HataliGeldi, yet
-                                    // IsSuccess stays true and the memory block below is still
+                                    // Position 17 of the mode block: 89 on the stripped reply of a
+                                    // non-PLUS device, 91 on a PLUS one. A "0" there marks the
+                                    // result with transponder_memory_ondokuz_geldi and HataliGeldi,
+                                    // yet IsSuccess stays true and the memory block below is still
                                     // returned.
-                                    if (serialData2.Data.Substring(89, 1) == "0")
+                                    if (Degiskenlerr.pro_transponder_mode.Substring(17, 1) == "0")
                                     {
                                         Degiskenlerr.transponder_memory_ondokuz_geldi = "1";
                                         Degiskenlerr.HataliGeldi = "1";
@@ -1496,7 +1494,8 @@ namespace EllaRen.SeriPort.Modules.Transponder.DetayliOkuma
                     catch
                     {
                     }
-                    serialResult.IsSuccess = true;
+                    serialResult.IsSuccess = false;
+                    Degiskenlerr.HataliGeldi = "1";
                     serialResult.Message = err.Message;
                     // The user sees only the generic failure text. The exception text survives
                     // only in basarisiz_sonuc.

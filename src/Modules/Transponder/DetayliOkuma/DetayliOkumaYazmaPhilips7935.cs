@@ -36,12 +36,12 @@ namespace EllaRen.SeriPort.Modules.Transponder.DetayliOkuma
                 res.Message = "Transponder Oku Komutu Yazılamadı";
             }
             var oku = SeriPortConstants.SeriPortOku();
-            // A reply containing "\0\r" counts as failure. The reply must be at least 8 characters
-            // for the status slice.
-            if (!oku.IsSuccess || oku.Data.IndexOf("\0\r", System.StringComparison.Ordinal) >= 0) return res;
+            // A reply containing "\0\r", or one too short for the status slice, counts as failure.
+            if (!oku.IsSuccess || oku.Data.Length < 8 || oku.Data.IndexOf("\0\r", System.StringComparison.Ordinal) >= 0) return res;
             switch (oku.Data.Substring(4, 4))
             {
                 case "A501":
+                    if (oku.Data.Length < 264) break;
                     res.Message = "Transponder Okuma Başarılı";
                     res.IsSuccess = true;
                     // 256 hex characters from offset 8 are the 128 data bytes, copied into the tag
@@ -74,7 +74,7 @@ namespace EllaRen.SeriPort.Modules.Transponder.DetayliOkuma
                 res.Message = "Transponder Yaz Komutu Yazılamadı";
             }
             var oku = SeriPortConstants.SeriPortOku();
-            if (!oku.IsSuccess) return res;
+            if (!oku.IsSuccess || oku.Data.Length < 8) return res;
             switch (oku.Data.Substring(4, 4))
             {
                 case "A501":
@@ -108,7 +108,7 @@ namespace EllaRen.SeriPort.Modules.Transponder.DetayliOkuma
                 res.Message = "Transponder Yaz Komutu Yazılamadı";
             }
             var oku = SeriPortConstants.SeriPortOku();
-            if (!oku.IsSuccess) return res;
+            if (!oku.IsSuccess || oku.Data.Length < 8) return res;
             switch (oku.Data.Substring(4, 4))
             {
                 case "A501":
@@ -142,10 +142,11 @@ namespace EllaRen.SeriPort.Modules.Transponder.DetayliOkuma
 
             }
             var oku = SeriPortConstants.SeriPortOku();
-            if (!oku.IsSuccess || oku.Data.IndexOf("\0\r", System.StringComparison.Ordinal) >= 0) return res;
+            if (!oku.IsSuccess || oku.Data.Length < 8 || oku.Data.IndexOf("\0\r", System.StringComparison.Ordinal) >= 0) return res;
             switch (oku.Data.Substring(4, 4))
             {
                 case "A501":
+                    if (oku.Data.Length < 20) break;
                     res.Message = "Transponder Okuma Başarılı";
                     res.IsSuccess = true;
                     // The response is 12 hex characters, which is 6 bytes, taken after the status

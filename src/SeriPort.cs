@@ -464,8 +464,8 @@ namespace EllaRen.SeriPort
             var degeri = replacedData.Length / 2 + 1;
             var random = replacedData.Substring(replacedData.Length - 6, 6);
             var chkdeger = ChecksumYazdir(replacedData);
-            var replacedData2 = LogicalOperations.AesSifreliYazdir(replacedData + random + chkdeger);
-            var yollanan = "e" + degeri.ToString("X4") + replacedData2 + "\n"; return yollanan;
+            var sifreliData = LogicalOperations.AesSifreliYazdir(replacedData + random + chkdeger);
+            return "e" + degeri.ToString("X4") + sifreliData + "\n";
         }
         /// <summary>
         /// Sums hex byte pairs and keeps the low byte as two hex digits. For example, "0A0B" gives
@@ -474,17 +474,13 @@ namespace EllaRen.SeriPort
         /// </summary>
         internal static string ChecksumYazdir(string chk)
         {
-            var length = chk.Length;
-            var sayici = 0;
             var topla = 0;
-            for (var j = 0; j < length; j = j + 2)
+            for (var j = 0; j < chk.Length; j = j + 2)
             {
                 topla = topla + int.Parse(chk.Substring(j, 2), NumberStyles.HexNumber);
-                sayici = sayici + 1;
             }
             var toplamHexStr = topla.ToString("X2");
-            var cizgiAl = toplamHexStr.Substring(toplamHexStr.Length - 2, 2);
-            return cizgiAl;
+            return toplamHexStr.Substring(toplamHexStr.Length - 2, 2);
         }
 
         private static bool RandomFlagDuzenle(string data, SerialPortResult res, out string cs, out SerialPortResult yaz)

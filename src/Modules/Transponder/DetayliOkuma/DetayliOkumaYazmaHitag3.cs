@@ -187,8 +187,8 @@ namespace EllaRen.SeriPort.Modules.Transponder.DetayliOkuma
                 if (serialData2.IsSuccess && serialData2.Data.IndexOf("\0\r", StringComparison.Ordinal) < 0)
                 {
                     serialData2.Data = serialData2.Data.Replace("p", "").Replace("P", "");
-                    var res = serialData2.Data.Substring(4, 4);
-                    switch (res)
+                    var durumKodu = serialData2.Data.Substring(4, 4);
+                    switch (durumKodu)
                     {
                         case "A501":
                             serialResult.Message = "Transponder Okuma Başarılı";
@@ -851,7 +851,6 @@ namespace EllaRen.SeriPort.Modules.Transponder.DetayliOkuma
                 }
                 serialResult.IsSuccess = false;
                 Degiskenlerr.HataliGeldi = "1";
-                serialResult.Message = err.Message;
                 // The user always sees the generic failure text here. The exception text survives
                 // only in basarisiz_sonuc.
                 serialResult.Message =
@@ -904,8 +903,8 @@ namespace EllaRen.SeriPort.Modules.Transponder.DetayliOkuma
                     if (serialData2.IsSuccess && serialData2.Data.IndexOf("\0\r", StringComparison.Ordinal) < 0)
                     {
                         serialData2.Data = serialData2.Data.Replace("p", "").Replace("P", "");
-                        var res = serialData2.Data.Substring(4, 4);
-                        switch (res)
+                        var durumKodu = serialData2.Data.Substring(4, 4);
+                        switch (durumKodu)
                         {
                             case "A501":
                                 serialResult.Message = "Transponder Okuma Başarılı";
@@ -1496,7 +1495,6 @@ namespace EllaRen.SeriPort.Modules.Transponder.DetayliOkuma
                     }
                     serialResult.IsSuccess = false;
                     Degiskenlerr.HataliGeldi = "1";
-                    serialResult.Message = err.Message;
                     // The user sees only the generic failure text. The exception text survives
                     // only in basarisiz_sonuc.
                     serialResult.Message =
